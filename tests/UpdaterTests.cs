@@ -16,9 +16,10 @@ namespace Updater.Tests
             Directory.CreateDirectory(Path.Combine(dir, "Update"));
             foreach (string file in new[] { "src/bin/Debug/net48/Updater.exe", "src/bin/Debug/net48/Settings.txt", "stubs/FDS/bin/Debug/net48/FDS.exe" })
             {
-                if (!File.Exists(Path.Combine(dir, Path.GetFileName(file))))
+                string target = Path.Combine(dir, Path.GetFileName(file));
+                if (!File.Exists(target))
                 {
-                    File.Copy(Path.Combine(AppContext.BaseDirectory, "../../../..", file), Path.Combine(dir, Path.GetFileName(file)));
+                    File.Copy(Path.Combine(AppContext.BaseDirectory, "../../../..", file), target);
                 }
             }
             foreach (string name in updateFiles)
