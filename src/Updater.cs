@@ -17,10 +17,10 @@ namespace Updater
 
             // Reading the files out
 
-            System.IO.StreamReader writer = new System.IO.StreamReader(System.IO.Path.Combine("Settings.txt"));
+            System.IO.StreamReader reader = new System.IO.StreamReader(System.IO.Path.Combine("Settings.txt"));
             try
             {
-                string einString = writer.ReadLine();
+                string einString = reader.ReadLine();
                 string[] trennzeichen = { "=" };
                 string[] ergebnis = einString.Split(trennzeichen, StringSplitOptions.RemoveEmptyEntries);
                 // Settings.txt is read relative to the working directory, and its first line
@@ -29,16 +29,16 @@ namespace Updater
                 zielPath = ergebnis[1];
                 // The second line supplies the source path. If the file has only one line,
                 // ReadLine returns null and Split throws.
-                einString = writer.ReadLine();
+                einString = reader.ReadLine();
                 trennzeichen = new string[] { "=" };
                 ergebnis = einString.Split(trennzeichen, StringSplitOptions.RemoveEmptyEntries);
                 quellPath = ergebnis[1];
             }
             finally
             {
-                if (writer != null)
+                if (reader != null)
                 {
-                    ((IDisposable)writer).Dispose();
+                    ((IDisposable)reader).Dispose();
                 }
             }
 
