@@ -38,7 +38,7 @@ namespace Updater
             {
                 if (reader != null)
                 {
-                    ((IDisposable)reader).Dispose();
+                    reader.Dispose();
                 }
             }
 
