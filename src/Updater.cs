@@ -59,7 +59,7 @@ namespace Updater
                     {
                         // A failed copy waits for ENTER and then continues with the remaining
                         // files.
-                        Console.WriteLine(ex.Message.ToString());
+                        Console.WriteLine(ex.Message);
                         Console.WriteLine("Für weiter----> ENTER drücken");
                         Console.ReadLine();
                     }
